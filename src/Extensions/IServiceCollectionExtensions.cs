@@ -57,6 +57,9 @@ namespace Landarel.ServiceProxy.Extensions
             services.AddTransient<Documents.DataModelService>();
             services.AddHttpClient<Documents.DataModelService>(client => { client.BaseAddress = landarelApi; });
 
+            services.AddTransient<Documents.DataSetService>();
+            services.AddHttpClient<Documents.DataSetService>(client => { client.BaseAddress = landarelApi; });
+
             services.AddTransient<ExportImportService>();
             services.AddHttpClient<ExportImportService>(client => { client.BaseAddress = landarelApi; });
 

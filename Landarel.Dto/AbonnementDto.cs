@@ -1,0 +1,7 @@
+namespace Landarel.Dto
+{
+    public class AbonnementDto
+    {
+        public int Id { get; set; }
+    }
+}

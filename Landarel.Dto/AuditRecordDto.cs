@@ -1,0 +1,6 @@
+namespace Landarel.Dto
+{
+    public class AuditRecordDto
+    {
+    }
+}

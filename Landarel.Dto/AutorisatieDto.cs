@@ -1,0 +1,7 @@
+namespace Landarel.Dto
+{
+    public class AutorisatieDto
+    {
+        public int RolId { get; set; }
+    }
+}

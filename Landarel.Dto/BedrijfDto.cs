@@ -1,0 +1,7 @@
+namespace Landarel.Dto
+{
+    public class BedrijfDto
+    {
+        public int Id { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Landarel.Dto
+{
+    public class BronDto
+    {
+        public int Id { get; set; }
+    }
+}

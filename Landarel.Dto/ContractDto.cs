@@ -1,0 +1,7 @@
+namespace Landarel.Dto
+{
+    public class ContractDto
+    {
+        public int Id { get; set; }
+    }
+}

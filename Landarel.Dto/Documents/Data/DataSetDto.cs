@@ -1,0 +1,7 @@
+namespace Landarel.Dto.Documents.Data
+{
+    public class DataSetDto
+    {
+        public int Id { get; set; }
+    }
+}

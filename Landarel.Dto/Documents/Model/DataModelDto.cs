@@ -1,0 +1,7 @@
+namespace Landarel.Dto.Documents.Model
+{
+    public class DataModelDto
+    {
+        public int Id { get; set; }
+    }
+}

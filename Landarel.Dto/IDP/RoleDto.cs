@@ -1,0 +1,6 @@
+namespace Landarel.Dto.IDP
+{
+    public class RoleDto
+    {
+    }
+}

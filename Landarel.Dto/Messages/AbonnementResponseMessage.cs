@@ -1,0 +1,7 @@
+namespace Landarel.Dto.Messages
+{
+    public class AbonnementResponseMessage : ResponseMessage
+    {
+        public ICollection<AbonnementDto>? Abonnementen { get; set; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Landarel.Dto.Messages
+{
+    public class BronResponseMessage : ResponseMessage
+    {
+        public ICollection<BronDto>? Bronnen { get; set; }
+    }
+}

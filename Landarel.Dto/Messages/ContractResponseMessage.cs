@@ -1,0 +1,7 @@
+namespace Landarel.Dto.Messages
+{
+    public class ContractResponseMessage : ResponseMessage
+    {
+        public ICollection<ContractDto>? Contracten { get; set; }
+    }
+}

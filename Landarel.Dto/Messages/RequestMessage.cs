@@ -1,0 +1,6 @@
+namespace Landarel.Dto.Messages
+{
+    public class RequestMessage
+    {
+    }
+}

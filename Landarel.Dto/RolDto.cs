@@ -1,0 +1,7 @@
+namespace Landarel.Dto
+{
+    public class RolDto
+    {
+        public int Id { get; set; }
+    }
+}

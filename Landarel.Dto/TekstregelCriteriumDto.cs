@@ -1,0 +1,7 @@
+namespace Landarel.Dto
+{
+    public class TekstregelCriteriumDto
+    {
+        public int Id { get; set; }
+    }
+}

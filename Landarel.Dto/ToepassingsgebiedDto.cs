@@ -1,0 +1,7 @@
+namespace Landarel.Dto
+{
+    public class ToepassingsgebiedDto
+    {
+        public int Id { get; set; }
+    }
+}

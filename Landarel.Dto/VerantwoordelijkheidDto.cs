@@ -1,0 +1,7 @@
+namespace Landarel.Dto
+{
+    public class VerantwoordelijkheidDto
+    {
+        public int Id { get; set; }
+    }
+}
