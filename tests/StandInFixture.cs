@@ -73,17 +73,18 @@ namespace Landarel.ServiceProxy.Tests
     }
 
     /// <summary>
-    /// Answers every request with one fixed reply, for what the stand-in never answers, and keeps
+    /// Answers every request with the same reply, for what the stand-in never answers, and keeps
     /// the last request.
     /// </summary>
     public class FixedAnswerHandler(HttpStatusCode status, string body) : HttpMessageHandler
     {
+        public string Body { get; set; } = body;
         public HttpRequestMessage? LastRequest { get; private set; }
 
         protected override Task<HttpResponseMessage> SendAsync(HttpRequestMessage request, CancellationToken cancellationToken)
         {
             LastRequest = request;
-            return Task.FromResult(new HttpResponseMessage(status) { Content = new StringContent(body, Encoding.UTF8, "application/json") });
+            return Task.FromResult(new HttpResponseMessage(status) { Content = new StringContent(Body, Encoding.UTF8, "application/json") });
         }
     }
 }
