@@ -5,8 +5,8 @@ using Microsoft.Extensions.Logging;
 namespace Landarel.ServiceProxy
 {
     /// <summary>
-    /// Proxy for the "Organisatie" controller. It adds no calls of its own and exposes only what the base
-    /// class provides.
+    /// Proxy for the "Organisatie" controller. It adds no calls of its own and exposes only what the
+    /// base class provides.
     /// </summary>
     public class OrganisatieService : LandarelApiService
     {
