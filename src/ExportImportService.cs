@@ -58,7 +58,8 @@ namespace Landarel.ServiceProxy
             if (!File.Exists(localFilePath))
                 throw new Exception("Bestand niet gevonden.");
             // Builds the multipart body with a 10-character alphanumeric boundary.
-            var content = new MultipartFormDataContent(RandomGenerator.AlphaNum(10));
+            // Disposing the content also disposes the file content and closes the file stream.
+            using var content = new MultipartFormDataContent(RandomGenerator.AlphaNum(10));
             // Sets the media type to "multipart/form-data", replacing the constructor's default
             // multipart subtype.
             if (content.Headers.ContentType is not null) content.Headers.ContentType.MediaType = "multipart/form-data";
@@ -69,7 +70,7 @@ namespace Landarel.ServiceProxy
             // The file name is used as both the form field name and the file name.
             content.Add(file, filename, filename);
 
-            var res = PostMultipartFormData("ExportImport", "UploadVoorImport", content).Result;
+            using var res = PostMultipartFormData("ExportImport", "UploadVoorImport", content).Result;
             if (!res.IsSuccessStatusCode)
                 throw new Exception("Onbekende fout opgetreden.");
             var json = res.Content.ReadAsStringAsync().Result;

@@ -95,6 +95,7 @@ namespace Landarel.ServiceProxy.Tests
             var bestand = Path.Combine(Path.GetTempPath(), $"toepassingsgebied-{gebied.Id}.json");
             File.WriteAllText(bestand, service.ExportToepassingsgebied(gebied.Id));
             var importRef = service.UploadVoorImport(bestand);
+            File.Open(bestand, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
 
             Assert.Empty(service.Import(importRef));
             gebieden.AddBron(gebied.Id, 5);

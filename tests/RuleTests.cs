@@ -103,6 +103,7 @@ namespace Landarel.ServiceProxy.Tests
 
             var bestand = Path.GetTempFileName();
             Assert.Equal("Geen geldig bestand.", Fails<ExportImportService>(HttpStatusCode.OK, """{"isSucceeded":false,"errorMessages":["Geen geldig bestand."]}""", s => s.UploadVoorImport(bestand)));
+            File.Open(bestand, FileMode.Open, FileAccess.ReadWrite, FileShare.None).Dispose();
         }
     }
 }

@@ -25,11 +25,11 @@ namespace Landarel.ServiceProxy.Extensions
             var idpApi = new Uri(configurationManager["APIs:IDP"] ?? string.Empty);
 
             // LANDAREL
-            services.AddScoped<SecurityService>();
-            // SecurityService is scoped and the other services are transient; AddHttpClient then
-            // registers each type again as a typed client whose HttpClient comes from the factory
-            // with this base address.
-            services.AddHttpClient<SecurityService>(client => { client.BaseAddress = landarelApi; });
+            services.AddScoped(sp => ActivatorUtilities.CreateInstance<SecurityService>(sp, sp.GetRequiredService<IHttpClientFactory>().CreateClient(nameof(SecurityService))));
+            // SecurityService is scoped and takes its HttpClient from the named client below, so
+            // its state lasts the scope. The other services are transient; AddHttpClient registers
+            // each as a typed client whose HttpClient comes from the factory with this base address.
+            services.AddHttpClient(nameof(SecurityService), client => { client.BaseAddress = landarelApi; });
 
             services.AddTransient<AbonnementService>();
             services.AddHttpClient<AbonnementService>(client => { client.BaseAddress = landarelApi; });
