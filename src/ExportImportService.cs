@@ -29,13 +29,13 @@ namespace Landarel.ServiceProxy
             if (!res.IsSuccessStatusCode)
                 throw new Exception(String.IsNullOrWhiteSpace(res.ReasonPhrase) ? "Onbekende fout bij exporteren van toepassingsgebied." : res.ReasonPhrase);
             // Blocks on the async read. Callers run synchronously on the calling thread.
-            var str = res.Content.ReadAsStringAsync().Result;
+            var export = res.Content.ReadAsStringAsync().Result;
             // An empty or whitespace-only export is treated as a failure, so callers never get an
             // empty string.
-            if (String.IsNullOrWhiteSpace(str))
+            if (String.IsNullOrWhiteSpace(export))
                 throw new Exception("Onbekende fout bij exporteren van toepassingsgebied.");
 
-            return str;
+            return export;
         }
 
         /// <summary>
@@ -77,21 +77,21 @@ namespace Landarel.ServiceProxy
 
             // Deserialises the JSON directly, case-insensitively, because the base helper is not
             // used for multipart posts.
-            var m = JsonSerializer.Deserialize<ImportResponseMessage>(json, new JsonSerializerOptions
+            var message = JsonSerializer.Deserialize<ImportResponseMessage>(json, new JsonSerializerOptions
             {
                 PropertyNameCaseInsensitive = true
             });
 
-            if (m is null)
+            if (message is null)
                 throw new Exception("Onbekende fout opgetreden.");
 
             // Success requires both IsSucceeded and a non-blank Ref. The first server error
             // message is surfaced when there is one.
-            if (!m.IsSucceeded || String.IsNullOrWhiteSpace(m.Ref))
-                throw new Exception(m.ErrorMessages.FirstOrDefault() ?? "Onbekende fout opgetreden.");
+            if (!message.IsSucceeded || String.IsNullOrWhiteSpace(message.Ref))
+                throw new Exception(message.ErrorMessages.FirstOrDefault() ?? "Onbekende fout opgetreden.");
 
             // This reference is what Import expects as importRef.
-            return m.Ref;
+            return message.Ref;
         }
     }
 }

@@ -52,9 +52,9 @@ public class SecurityService : LandarelApiService
 
 				_medewerker = message.Medewerkers.First();
 
-				var message2 = Get<OrganisatieResponseMessage>("Organisatie", "GetAutorisatieMatrix", null);
+				var matrixMessage = Get<OrganisatieResponseMessage>("Organisatie", "GetAutorisatieMatrix", null);
 
-				if (message2.Autorisatiematrix==null)
+				if (matrixMessage.Autorisatiematrix==null)
 				{
 					throw new System.Exception("Onbekende fout opgetreden.");
 				}
@@ -63,9 +63,9 @@ public class SecurityService : LandarelApiService
 				// employee's role ids. An employee without roles ends up with empty lists.
 				_autorisatiematrix = new AutorisatieMatrixDto
 					                     {
-						                     UseCases = message2.Autorisatiematrix.UseCases,
-						                     Rollen = message2.Autorisatiematrix.Rollen.Where(f => _medewerker!.RolIds.Contains(f.Id)).ToList(),
-						                     Autorisaties = message2.Autorisatiematrix.Autorisaties.Where(f => _medewerker!.RolIds.Contains(f.RolId)).ToList()
+						                     UseCases = matrixMessage.Autorisatiematrix.UseCases,
+						                     Rollen = matrixMessage.Autorisatiematrix.Rollen.Where(f => _medewerker!.RolIds.Contains(f.Id)).ToList(),
+						                     Autorisaties = matrixMessage.Autorisatiematrix.Autorisaties.Where(f => _medewerker!.RolIds.Contains(f.RolId)).ToList()
 					                     };
 
 				// Set last, so an exception in any step above leaves the service uninitialized.
