@@ -22,10 +22,7 @@ namespace Landarel.ServiceProxy.Documents
         /// </summary>
         public ICollection<DataModelDto> GetAll()
         {
-            string service = "DataModel";
-            string method = "GetAll";
-
-            var responseMessage = Get<DataModelResponseMessage>(service, method);
+            var responseMessage = Get<DataModelResponseMessage>("DataModel", "GetAll");
 
             if (responseMessage.DataModels is null)
             {
@@ -41,15 +38,13 @@ namespace Landarel.ServiceProxy.Documents
         /// </summary>
         public DataModelDto GetById(int id)
         {
-            string service = "DataModel";
-            string method = "GetById";
             Dictionary<string, string> parameters = new Dictionary<string, string>
             {
                 { "id", id.ToString() }
             };
 
             // The id is sent as a string query parameter.
-            var responseMessage = Get<DataModelResponseMessage>(service, method, parameters);
+            var responseMessage = Get<DataModelResponseMessage>("DataModel", "GetById", parameters);
 
             if (responseMessage.DataModels is null)
             {
@@ -70,13 +65,10 @@ namespace Landarel.ServiceProxy.Documents
         /// </summary>
         public DataModelDto AddDataModel(DataModelDto dataModel)
         {
-            string service = "DataModel";
-            string method = "AddDataModel";
-
             DataModelRequestMessage requestMessage = new DataModelRequestMessage();
             requestMessage.DataModel = dataModel;
 
-            var responseMessage = Post<DataModelRequestMessage, DataModelResponseMessage>(service, method, requestMessage);
+            var responseMessage = Post<DataModelRequestMessage, DataModelResponseMessage>("DataModel", "AddDataModel", requestMessage);
 
             // After a create or edit, a missing or wrongly sized list is an unexpected server
             // reply, which is why the message differs from the "unknown" text used by the reads.
@@ -99,13 +91,10 @@ namespace Landarel.ServiceProxy.Documents
         /// </summary>
         public DataModelDto EditDataModel(DataModelDto dataModel)
         {
-            string service = "DataModel";
-            string method = "EditDataModel";
-
             DataModelRequestMessage requestMessage = new DataModelRequestMessage();
             requestMessage.DataModel = dataModel;
 
-            var responseMessage = Post<DataModelRequestMessage, DataModelResponseMessage>(service, method, requestMessage);
+            var responseMessage = Post<DataModelRequestMessage, DataModelResponseMessage>("DataModel", "EditDataModel", requestMessage);
 
             if (responseMessage.DataModels is null)
             {

@@ -21,10 +21,7 @@ namespace Landarel.ServiceProxy.Documents
         /// </summary>
         public ICollection<DataSetDto> GetAll()
         {
-            string service = "DataSet";
-            string method = "GetAll";
-
-            var responseMessage = Get<DataSetResponseMessage>(service, method);
+            var responseMessage = Get<DataSetResponseMessage>("DataSet", "GetAll");
 
             if (responseMessage.DataSets is null)
             {
@@ -39,14 +36,12 @@ namespace Landarel.ServiceProxy.Documents
         /// </summary>
         public DataSetDto GetById(int id)
         {
-            string service = "DataSet";
-            string method = "GetById";
             Dictionary<string, string> parameters = new Dictionary<string, string>
             {
                 { "id", id.ToString() }
             };
 
-            var responseMessage = Get<DataSetResponseMessage>(service, method, parameters);
+            var responseMessage = Get<DataSetResponseMessage>("DataSet", "GetById", parameters);
 
             if (responseMessage.DataSets is null)
             {
@@ -67,13 +62,10 @@ namespace Landarel.ServiceProxy.Documents
         /// </summary>
         public DataSetDto AddDataSet(DataSetDto dataSet)
         {
-            string service = "DataSet";
-            string method = "AddDataSet";
-
             DataSetRequestMessage requestMessage = new DataSetRequestMessage();
             requestMessage.DataSet = dataSet;
 
-            var responseMessage = Post<DataSetRequestMessage, DataSetResponseMessage>(service, method, requestMessage);
+            var responseMessage = Post<DataSetRequestMessage, DataSetResponseMessage>("DataSet", "AddDataSet", requestMessage);
 
             // A null or wrongly sized result after a write counts as an unexpected reply, not as
             // "not found".
@@ -95,13 +87,10 @@ namespace Landarel.ServiceProxy.Documents
         /// </summary>
         public DataSetDto EditDataSet(DataSetDto dataSet)
         {
-            string service = "DataSet";
-            string method = "EditDataSet";
-
             DataSetRequestMessage requestMessage = new DataSetRequestMessage();
             requestMessage.DataSet = dataSet;
 
-            var responseMessage = Post<DataSetRequestMessage, DataSetResponseMessage>(service, method, requestMessage);
+            var responseMessage = Post<DataSetRequestMessage, DataSetResponseMessage>("DataSet", "EditDataSet", requestMessage);
 
             if (responseMessage.DataSets is null)
             {

@@ -21,10 +21,7 @@ namespace Landarel.ServiceProxy.Documents
         /// </summary>
         public ICollection<TemplateDto> GetAll()
         {
-            string service = "Template";
-            string method = "GetAll";
-
-            var responseMessage = Get<TemplateResponseMessage>(service, method);
+            var responseMessage = Get<TemplateResponseMessage>("Template", "GetAll");
 
             if (responseMessage.Templates is null)
             {
@@ -39,14 +36,12 @@ namespace Landarel.ServiceProxy.Documents
         /// </summary>
         public TemplateDto GetById(int id)
         {
-            string service = "Template";
-            string method = "GetById";
             Dictionary<string, string> parameters = new Dictionary<string, string>
             {
                 { "id", id.ToString() }
             };
 
-            var responseMessage = Get<TemplateResponseMessage>(service, method, parameters);
+            var responseMessage = Get<TemplateResponseMessage>("Template", "GetById", parameters);
 
             if (responseMessage.Templates is null)
             {
@@ -67,14 +62,11 @@ namespace Landarel.ServiceProxy.Documents
         /// </summary>
         public ICollection<TemplateDto> GetByIds(IEnumerable<int> ids)
         {
-            string service = "Template";
-            string method = "GetByIds";
-
             // ToList enumerates the ids once, here, so a lazy sequence is materialised before it
             // is serialized.
             TemplateRequestMessage requestMessage = new TemplateRequestMessage() { Ids = ids.ToList() };
 
-            var responseMessage = Post<TemplateRequestMessage, TemplateResponseMessage>(service, method, requestMessage);
+            var responseMessage = Post<TemplateRequestMessage, TemplateResponseMessage>("Template", "GetByIds", requestMessage);
 
             // There is no count check: fewer templates than ids, for example 2 for 3 ids, are
             // returned without error.
@@ -91,13 +83,10 @@ namespace Landarel.ServiceProxy.Documents
         /// </summary>
         public TemplateDto AddTemplate(TemplateDto template)
         {
-            string service = "Template";
-            string method = "AddTemplate";
-
             TemplateRequestMessage requestMessage = new TemplateRequestMessage();
             requestMessage.Template = template;
 
-            var responseMessage = Post<TemplateRequestMessage, TemplateResponseMessage>(service, method, requestMessage);
+            var responseMessage = Post<TemplateRequestMessage, TemplateResponseMessage>("Template", "AddTemplate", requestMessage);
 
             if (responseMessage.Templates is null)
             {
@@ -118,13 +107,10 @@ namespace Landarel.ServiceProxy.Documents
         /// </summary>
         public TemplateDto EditTemplate(TemplateDto template)
         {
-            string service = "Template";
-            string method = "EditTemplate";
-
             TemplateRequestMessage requestMessage = new TemplateRequestMessage();
             requestMessage.Template = template;
 
-            var responseMessage = Post<TemplateRequestMessage, TemplateResponseMessage>(service, method, requestMessage);
+            var responseMessage = Post<TemplateRequestMessage, TemplateResponseMessage>("Template", "EditTemplate", requestMessage);
 
             if (responseMessage.Templates is null)
             {
