@@ -64,11 +64,10 @@ namespace Landarel.ServiceProxy
         {
             var result = Get<AbonnementResponseMessage>("Abonnement", nameof(GetHuidigeAbonnement));
 
-            var abonnementen = result.Abonnementen;
-            if (abonnementen is null)
+            if (result.Abonnementen is null)
                 return null;
 
-            return abonnementen.FirstOrDefault();
+            return result.Abonnementen.FirstOrDefault();
         }
 
 
